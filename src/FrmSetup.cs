@@ -174,7 +174,7 @@ namespace AutoSetup
             if (Global.strType.ToUpper() == "ACC")
             {
                 Global.strMessage = Global.strLogo + "财务软件";
-                Global.strXML = "https://www.brirarex.example/download/acc_update.xml";
+                Global.strXML = Global.strServer + "/download/acc_update.xml";
                 Global.strProductCode = "{6D7CCFD5-2ADB-4658-9BBC-BEF6B6DB208E}";
                 Global.strFileExtensionName = "acf";
 
@@ -184,7 +184,7 @@ namespace AutoSetup
             else if (Global.strType.ToUpper() == "JXC")
             {
                 Global.strMessage = Global.strLogo + "进销存";
-                Global.strXML = "https://www.brirarex.example/download/jxc_update.xml";
+                Global.strXML = Global.strServer + "/download/jxc_update.xml";
                 Global.strProductCode = "{321A1FEC-85FA-4E36-828B-D8834E362C23}";
                 Global.strFileExtensionName = "ebf";
 
@@ -194,7 +194,7 @@ namespace AutoSetup
             else if (Global.strType.ToUpper() == "BMS")
             {
                 Global.strMessage = Global.strLogo + "票据软件";
-                Global.strXML = "https://www.brirarex.example/download/bms_update.xml";
+                Global.strXML = Global.strServer + "/download/bms_update.xml";
                 Global.strProductCode = "{5AB61751-3D14-409D-B042-8629E99EDF9E}";
                 Global.strFileExtensionName = "pjf";
 

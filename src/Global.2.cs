@@ -1,6 +1,8 @@
+using System;
+
 namespace AutoSetup
 {
-    public static class Global
+    public static partial class Global
     {
         #region Member Variables
         /// <summary>产品类型</summary>
@@ -9,8 +11,10 @@ namespace AutoSetup
         public static string strVersion = "";
         /// <summary>模块</summary>
         public static string strModule = "1111";
+        /// <summary>下载服务器（环境变量 AUTOSETUP_SERVER）</summary>
+        public static string strServer = Environment.GetEnvironmentVariable("AUTOSETUP_SERVER") ?? "https://www.brirarex.example";
         /// <summary>升级文件</summary>
-        public static string strXML = "https://www.brirarex.example/download/acc_update.xml";
+        public static string strXML = strServer + "/download/acc_update.xml";
         /// <summary>产品ID</summary>
         public static string strProductCode = "{6D7CCFD5-2ADB-4658-9BBC-BEF6B6DB208E}";
         /// <summary>文件类型</summary>
