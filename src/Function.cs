@@ -36,6 +36,10 @@ namespace AutoSetup
                 strReturn = "";
                 return strReturn;
             }
+            finally
+            {
+                textReader.Close();
+            }
         }
         #endregion
 
