@@ -1,4 +1,5 @@
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 namespace AutoSetup.Tests
@@ -25,6 +26,21 @@ namespace AutoSetup.Tests
             {
                 Assert.Equal("ACC V9.2", Function.getXMLValue(file, "update", "versionName"));
                 Assert.Equal("", Function.getXMLValue(file, "update", "url"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void WhatTheServerDoesNotHoldIsNotRead()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                Assert.Equal("", Function.getXMLValue(Global.strServer + "/download/none_update.xml", "update", "versionName"));
+                Assert.False(Function.DownloadFile(Global.strServer + "/download/none.msi", file, "安装包", new Label(), new ProgressBar()));
             }
             finally
             {
