@@ -32,6 +32,14 @@ namespace AutoSetup
             {
                 cbProductName.SelectedIndex = 0;
             }
+            else if (Global.strType == "JXC")
+            {
+                cbProductName.SelectedIndex = 1;
+            }
+            else if (Global.strType == "BMS")
+            {
+                cbProductName.SelectedIndex = 2;
+            }
         }
 
         private void btnAutoSetup_Click(object sender, EventArgs e)

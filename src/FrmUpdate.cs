@@ -167,7 +167,7 @@ namespace AutoSetup
 
                     encodedBytes = fromEncoding.GetBytes(strErrorMessage);
                     string errorMessage = Encoding.Unicode.GetString(encodedBytes);
-                    MessageBox.Show("卸载旧版本失败！\r\n错误信息：" + errorMessage, Global.strMessage);
+                    MessageBox.Show("卸载旧版本失败！\r\n错误信息：" + strErrorMessage, Global.strMessage);
                 }
             }
         }

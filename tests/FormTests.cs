@@ -61,6 +61,18 @@ namespace AutoSetup.Tests
         }
 
         [Fact]
+        public void TheProductNamedAtStartIsSelected()
+        {
+            Global.strType = "JXC";
+            using (FrmSetup form = new FrmSetup())
+            {
+                form.Show();
+                Assert.Equal(Global.strLogo + "进销存", Get<ComboBox>(form, "cbProductName").SelectedItem);
+                Assert.Equal("{321A1FEC-85FA-4E36-828B-D8834E362C23}", Global.strProductCode);
+            }
+        }
+
+        [Fact]
         public void SetupDownloadsAndInstallsTheProduct()
         {
             Global.strType = "ACC";
