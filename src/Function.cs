@@ -80,6 +80,7 @@ namespace AutoSetup
             try
             {
                 p.Start();
+                p.BeginErrorReadLine();//读取错误输出，以免其缓冲区写满
                 StreamReader reader = p.StandardOutput;//截取输出流  
                 string line = "";
                 while ((line = reader.ReadLine()) != null)
@@ -94,6 +95,7 @@ namespace AutoSetup
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                strOutput.AppendLine(ex.Message);
             }
 
             return strOutput.ToString();
@@ -215,7 +217,7 @@ namespace AutoSetup
         //结束正在运行的进程
         public static void killAllProcess(string strType)
         {
-            if (Global.strType.ToUpper() == "ACC")
+            if (strType.ToUpper() == "ACC")
             {
                 killProcess("acc");
                 killProcess("DIY_Vch");
@@ -236,7 +238,7 @@ namespace AutoSetup
                 killProcess("Client");
                 killProcess("Server");
             }
-            else if (Global.strType.ToUpper() == "JXC")
+            else if (strType.ToUpper() == "JXC")
             {
                 killProcess("jxc");
                 killProcess("jxc_pos");
@@ -258,7 +260,7 @@ namespace AutoSetup
                 killProcess("Client");
                 killProcess("Server");
             }
-            else if (Global.strType.ToUpper() == "BMS")
+            else if (strType.ToUpper() == "BMS")
             {
                 killProcess("bms");
                 killProcess("DIY_DJ");
@@ -287,9 +289,15 @@ namespace AutoSetup
                 //如果不是当前进程
                 if (p.Id != Process.GetCurrentProcess().Id)
                 {
-                    //终止进程
-                    p.Kill();
-                    p.WaitForExit();
+                    //终止进程（已退出或无权结束的进程跳过）
+                    try
+                    {
+                        p.Kill();
+                        p.WaitForExit();
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
         }
@@ -298,19 +306,24 @@ namespace AutoSetup
         #region Download File
         public static bool DownloadFile(string URL, string filename, string describe, Label label, ProgressBar prog)
         {
+            System.Net.HttpWebResponse myrp = null;
+            Stream st = null;
+            Stream so = null;
+
             try
             {
                 System.Net.HttpWebRequest Myrq = (System.Net.HttpWebRequest)System.Net.HttpWebRequest.Create(URL);
-                System.Net.HttpWebResponse myrp = (System.Net.HttpWebResponse)Myrq.GetResponse();
+                myrp = (System.Net.HttpWebResponse)Myrq.GetResponse();
                 long totalBytes = myrp.ContentLength;
 
-                if (prog != null)
+                //服务器未给出长度（-1）时不显示进度
+                if (prog != null && totalBytes > 0)
                 {
                     prog.Maximum = (int)totalBytes;
                 }
 
-                Stream st = myrp.GetResponseStream();
-                Stream so = new FileStream(filename, System.IO.FileMode.Create);
+                st = myrp.GetResponseStream();
+                so = new FileStream(filename, System.IO.FileMode.Create);
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024];
                 int osize = st.Read(by, 0, (int)by.Length);
@@ -321,7 +334,7 @@ namespace AutoSetup
                     Application.DoEvents();
                     so.Write(by, 0, osize);
 
-                    if (prog != null)
+                    if (prog != null && totalBytes > 0)
                     {
                         prog.Value = (int)totalDownloadedByte;
                     }
@@ -340,6 +353,12 @@ namespace AutoSetup
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                if (so != null) { so.Close(); }
+                if (st != null) { st.Close(); }
+                if (myrp != null) { myrp.Close(); }
             }
         }
         #endregion

@@ -1,4 +1,8 @@
+using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -44,6 +48,46 @@ namespace AutoSetup.Tests
             }
             finally
             {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public async Task ACommandThatWritesMuchToItsErrorStreamEnds()
+        {
+            Task<string> run = Task.Run(() => Function.runCommand("bash -c \"head -c 1000000 /dev/zero >&2; echo done\""));
+            Assert.Same(run, await Task.WhenAny(run, Task.Delay(TimeSpan.FromSeconds(30))));
+            Assert.Equal("done" + Environment.NewLine, await run);
+        }
+
+        [Fact]
+        public void ADownloadOfUnknownLengthIsWritten()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            string prefix = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            byte[] body = new byte[5000];
+            new Random(1).NextBytes(body);
+            string file = Path.GetTempFileName();
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add(prefix);
+            listener.Start();
+            listener.BeginGetContext(result =>
+            {
+                HttpListenerResponse response = listener.EndGetContext(result).Response;
+                response.SendChunked = true;
+                response.OutputStream.Write(body, 0, body.Length);
+                response.Close();
+            }, null);
+            try
+            {
+                Assert.True(Function.DownloadFile(prefix + "acc.msi", file, "安装包", new Label(), new ProgressBar()));
+                Assert.Equal(body, File.ReadAllBytes(file));
+            }
+            finally
+            {
+                listener.Close();
                 File.Delete(file);
             }
         }
