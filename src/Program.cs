@@ -10,12 +10,14 @@ namespace AutoSetup
     static class Program
     {
         #region 判断是否已经运行
+        //程序运行期间一直持有，以免被回收
+        static Mutex mutex;
+
         /// <summary>
         /// 判断当前程序是否已经运行
         /// </summary>
         public static bool IsRunningProcessByMutex()
         {
-            Mutex mutex;
             bool canWrite;
             mutex = new Mutex(true, Application.ProductName, out canWrite);
             return !canWrite;
@@ -136,8 +138,12 @@ namespace AutoSetup
                 //最新版本号
                 string strVersion = Function.getXMLValue(Global.strXML, "update", "versionName");
 
-                //ACC V9.1.1888  vs ACC V9.2
-                if (strVersion.CompareTo(Global.strVersion) > 0 )
+                //ACC V9.1.1888  vs ACC V9.2：按数字比较“V”后的版本号，不是版本号时按文本比较
+                Version newVersion, oldVersion;
+                bool isNewer = Version.TryParse(strVersion.Substring(strVersion.LastIndexOf('V') + 1), out newVersion)
+                    && Version.TryParse(Global.strVersion.Substring(Global.strVersion.LastIndexOf('V') + 1), out oldVersion)
+                    ? newVersion > oldVersion : strVersion.CompareTo(Global.strVersion) > 0;
+                if (isNewer)
                 {
                     //检查更新
                     Application.Run(new FrmUpdate());

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -119,6 +122,35 @@ namespace AutoSetup.Tests
                 Assert.True(File.Exists(Path.Combine(installFolder, "acc.txt")));
                 Assert.DoesNotContain("更新完成", Get<Label>(form, "lblState").Text);
             }
+        }
+
+        [Fact]
+        public void AServerVersionOlderByNumberIsNoUpdate()
+        {
+            // Runs Main on its own thread; a timer closes each form or message box it opens.
+            List<Form> shown = new List<Form>();
+            Thread thread = new Thread(() =>
+            {
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        shown.Add(form);
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                typeof(FrmSetup).Assembly.GetType("AutoSetup.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic)
+                    .Invoke(null, new object[] { new[] { "ACC", "ACC V9.10", "1111" } });
+                timer.Dispose();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+
+            Assert.True(thread.Join(TimeSpan.FromSeconds(60)));
+            Assert.NotEmpty(shown);
+            Assert.DoesNotContain(shown, form => form is FrmUpdate);
         }
     }
 }
