@@ -147,6 +147,11 @@ namespace AutoSetup
                         {
                             //错误信息
                             MessageBox.Show("重新安装新版本失败！" + "\r\n" + "错误信息：" + returnString, Global.strMessage);
+
+                            //可重新安装
+                            cbProductName.Enabled = true;
+                            btnSetup.Enabled = true;
+                            btnSetup.Visible = true;
                         }
                     }
                     else
@@ -160,7 +165,18 @@ namespace AutoSetup
                 {
                     //错误信息
                     MessageBox.Show("安装新版本失败！" + "\r\n" + "错误信息：" + returnString, Global.strMessage);
+
+                    //可重新安装
+                    cbProductName.Enabled = true;
+                    btnSetup.Enabled = true;
+                    btnSetup.Visible = true;
                 }
+            }
+            else
+            {
+                //下载失败，可重新安装
+                cbProductName.Enabled = true;
+                btnSetup.Enabled = true;
             }
         }
 

@@ -157,6 +157,7 @@ namespace AutoSetup
                         encodedBytes = fromEncoding.GetBytes(strErrorMessage);
                         string errorMessage = Encoding.Unicode.GetString(encodedBytes);
                         MessageBox.Show("安装新版本失败！\r\n错误信息：" + strErrorMessage, Global.strMessage);
+                        this.btnUpdate.Visible = true;
                     }
                 }
                 else
@@ -168,7 +169,13 @@ namespace AutoSetup
                     encodedBytes = fromEncoding.GetBytes(strErrorMessage);
                     string errorMessage = Encoding.Unicode.GetString(encodedBytes);
                     MessageBox.Show("卸载旧版本失败！\r\n错误信息：" + strErrorMessage, Global.strMessage);
+                    this.btnUpdate.Visible = true;
                 }
+            }
+            else
+            {
+                //下载失败，可重新更新
+                this.btnUpdate.Visible = true;
             }
         }
         #endregion
