@@ -87,7 +87,7 @@ namespace AutoSetup
             this.btnSetup.TabIndex = 2;
             this.btnSetup.Text = "安装";
             this.btnSetup.UseVisualStyleBackColor = true;
-            this.btnSetup.Click += new System.EventHandler(this.btnAutoSetup_Click);
+            this.btnSetup.Click += new System.EventHandler(this.btnSetup_Click);
             // 
             // lblMessage
             // 
@@ -203,7 +203,7 @@ namespace AutoSetup
             this.Name = "FrmSetup";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "自动安装程序";
-            this.Load += new System.EventHandler(this.FrmMain_Load);
+            this.Load += new System.EventHandler(this.FrmSetup_Load);
             ((System.ComponentModel.ISupportInitialize)(this.pbxPicture)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbProductNameLogo)).EndInit();
             this.ResumeLayout(false);

@@ -18,7 +18,7 @@ namespace AutoSetup
             Environment.Exit(0);
         }
 
-        private void FrmMain_Load(object sender, EventArgs e)
+        private void FrmSetup_Load(object sender, EventArgs e)
         {
             lblMessage.Text = "欢迎使用" + Global.strGroup + "！！！";
             lblProductName.Text = "请选择您要安装的" + Global.strGroup + "产品：";
@@ -42,7 +42,7 @@ namespace AutoSetup
             }
         }
 
-        private void btnAutoSetup_Click(object sender, EventArgs e)
+        private void btnSetup_Click(object sender, EventArgs e)
         {
             cbProductName.Enabled = false;
             btnSetup.Enabled = false;

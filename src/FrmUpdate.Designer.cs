@@ -167,7 +167,7 @@ namespace AutoSetup
             this.Name = "FrmUpdate";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "检查更新";
-            this.Load += new System.EventHandler(this.FrmMain_Load);
+            this.Load += new System.EventHandler(this.FrmUpdate_Load);
             ((System.ComponentModel.ISupportInitialize)(this.pbxPicture)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -25,7 +25,7 @@ namespace AutoSetup
         }
 
         /// <summary>窗体载入</summary>
-        private void FrmMain_Load(object sender, EventArgs e)
+        private void FrmUpdate_Load(object sender, EventArgs e)
         {
             lblMessage.Text = "欢迎使用" + Global.strMessage + "！！！";
             tbMessage.Text = "发现新版本【" + Function.getXMLValue(Global.strXML, "update", "versionName") + "】\r\n";
