@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using System.Windows.Forms;
 using System.IO;
 
@@ -43,7 +42,7 @@ namespace AutoSetup
             string strCommand;
 
             //取得当前版本
-            string strProductCode = Function.getProductInfo(Global.strProductCode, "VersionString");
+            string strCurrentVersion = Function.getProductInfo(Global.strProductCode, "VersionString");
 
             //取得盘符，创建安装目录
             strDrive = Function.getSetupDrive();
@@ -80,7 +79,7 @@ namespace AutoSetup
 
                 //卸载旧版本
                 string strErrorMessage = "";
-                if (strProductCode != "" && strProductCode != null)
+                if (strCurrentVersion != "" && strCurrentVersion != null)
                 {
                     this.lblState.Text = "正在卸载旧版本，请稍后...";
                     this.lblState.Refresh();
@@ -138,11 +137,6 @@ namespace AutoSetup
                                 else
                                 {
                                     //安装许可证失败！
-                                    byte[] encodedBytes;
-                                    Encoding fromEncoding = Encoding.GetEncoding("GBK");
-
-                                    encodedBytes = fromEncoding.GetBytes(strErrorMessage);
-                                    string errorMessage = Encoding.Unicode.GetString(encodedBytes);
                                     MessageBox.Show("安装授权文件失败！\r\n错误信息：" + strErrorMessage, Global.strMessage);
                                 }
                             }
@@ -151,11 +145,6 @@ namespace AutoSetup
                     else
                     {
                         //安装新版本失败！
-                        byte[] encodedBytes;
-                        Encoding fromEncoding = Encoding.GetEncoding("GBK");
-
-                        encodedBytes = fromEncoding.GetBytes(strErrorMessage);
-                        string errorMessage = Encoding.Unicode.GetString(encodedBytes);
                         MessageBox.Show("安装新版本失败！\r\n错误信息：" + strErrorMessage, Global.strMessage);
                         this.btnUpdate.Visible = true;
                     }
@@ -163,11 +152,6 @@ namespace AutoSetup
                 else
                 {
                     //卸载旧版本失败！
-                    byte[] encodedBytes;
-                    Encoding fromEncoding = Encoding.GetEncoding("GBK");
-
-                    encodedBytes = fromEncoding.GetBytes(strErrorMessage);
-                    string errorMessage = Encoding.Unicode.GetString(encodedBytes);
                     MessageBox.Show("卸载旧版本失败！\r\n错误信息：" + strErrorMessage, Global.strMessage);
                     this.btnUpdate.Visible = true;
                 }
