@@ -17,24 +17,21 @@ namespace AutoSetup
         {
             System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
-            string strReturn;
             XmlTextReader textReader = new XmlTextReader(filename);
             textReader.DtdProcessing = DtdProcessing.Prohibit;
 
             try
             {
                 //新建XML档案
-                XmlDocument xmlDulValue = new XmlDocument();
-                xmlDulValue.Load(textReader);
-                XmlNode xnIntValue = xmlDulValue.SelectSingleNode("/" + root + "/" + key);
+                XmlDocument xmlDocument = new XmlDocument();
+                xmlDocument.Load(textReader);
+                XmlNode xmlNode = xmlDocument.SelectSingleNode("/" + root + "/" + key);
 
-                strReturn = xnIntValue.InnerText;
-                return strReturn;
+                return xmlNode.InnerText;
             }
             catch (Exception)
             {
-                strReturn = "";
-                return strReturn;
+                return "";
             }
             finally
             {
@@ -200,7 +197,7 @@ namespace AutoSetup
             int ilength = 512;
             StringBuilder propertyValue = new StringBuilder(ilength);
 
-            if (MsiGetProductInfo(productCode.ToString(), property, propertyValue, ref ilength) == 0)
+            if (MsiGetProductInfo(productCode, property, propertyValue, ref ilength) == 0)
             {
                 propertyValue.Length = ilength;
 
@@ -326,7 +323,7 @@ namespace AutoSetup
                 so = new FileStream(filename, System.IO.FileMode.Create);
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024];
-                int osize = st.Read(by, 0, (int)by.Length);
+                int osize = st.Read(by, 0, by.Length);
 
                 while (osize > 0)
                 {
@@ -339,7 +336,7 @@ namespace AutoSetup
                         prog.Value = (int)totalDownloadedByte;
                     }
 
-                    osize = st.Read(by, 0, (int)by.Length);
+                    osize = st.Read(by, 0, by.Length);
                     
                     label.Text = "正在下载" + describe + "，请稍后...【" + (totalDownloadedByte * 100 / totalBytes).ToString() + "%】";
                     label.Refresh();

@@ -18,9 +18,9 @@ namespace AutoSetup
         /// </summary>
         public static bool IsRunningProcessByMutex()
         {
-            bool canWrite;
-            mutex = new Mutex(true, Application.ProductName, out canWrite);
-            return !canWrite;
+            bool createdNew;
+            mutex = new Mutex(true, Application.ProductName, out createdNew);
+            return !createdNew;
         }
         #endregion
 
