@@ -303,15 +303,15 @@ namespace AutoSetup
         #region Download File
         public static bool DownloadFile(string URL, string filename, string describe, Label label, ProgressBar prog)
         {
-            System.Net.HttpWebResponse myrp = null;
-            Stream st = null;
-            Stream so = null;
+            System.Net.HttpWebResponse response = null;
+            Stream responseStream = null;
+            Stream fileStream = null;
 
             try
             {
-                System.Net.HttpWebRequest Myrq = (System.Net.HttpWebRequest)System.Net.HttpWebRequest.Create(URL);
-                myrp = (System.Net.HttpWebResponse)Myrq.GetResponse();
-                long totalBytes = myrp.ContentLength;
+                System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.HttpWebRequest.Create(URL);
+                response = (System.Net.HttpWebResponse)request.GetResponse();
+                long totalBytes = response.ContentLength;
 
                 //服务器未给出长度（-1）时不显示进度
                 if (prog != null && totalBytes > 0)
@@ -319,31 +319,31 @@ namespace AutoSetup
                     prog.Maximum = (int)totalBytes;
                 }
 
-                st = myrp.GetResponseStream();
-                so = new FileStream(filename, System.IO.FileMode.Create);
+                responseStream = response.GetResponseStream();
+                fileStream = new FileStream(filename, System.IO.FileMode.Create);
                 long totalDownloadedByte = 0;
-                byte[] by = new byte[1024];
-                int osize = st.Read(by, 0, by.Length);
+                byte[] buffer = new byte[1024];
+                int size = responseStream.Read(buffer, 0, buffer.Length);
 
-                while (osize > 0)
+                while (size > 0)
                 {
-                    totalDownloadedByte = osize + totalDownloadedByte;
+                    totalDownloadedByte = size + totalDownloadedByte;
                     Application.DoEvents();
-                    so.Write(by, 0, osize);
+                    fileStream.Write(buffer, 0, size);
 
                     if (prog != null && totalBytes > 0)
                     {
                         prog.Value = (int)totalDownloadedByte;
                     }
 
-                    osize = st.Read(by, 0, by.Length);
+                    size = responseStream.Read(buffer, 0, buffer.Length);
                     
                     label.Text = "正在下载" + describe + "，请稍后...【" + (totalDownloadedByte * 100 / totalBytes).ToString() + "%】";
                     label.Refresh();
                 }
 
-                so.Close();
-                st.Close();
+                fileStream.Close();
+                responseStream.Close();
 
                 return true;
             }
@@ -353,9 +353,9 @@ namespace AutoSetup
             }
             finally
             {
-                if (so != null) { so.Close(); }
-                if (st != null) { st.Close(); }
-                if (myrp != null) { myrp.Close(); }
+                if (fileStream != null) { fileStream.Close(); }
+                if (responseStream != null) { responseStream.Close(); }
+                if (response != null) { response.Close(); }
             }
         }
         #endregion
